@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ChapterViewController : MonoBehaviour
+{
+    [SerializeField]
+    private LevelView levelView;
+
+    public void OnClickExplorePlanet()
+    {
+        levelView.gameObject.SetActive(true);
+    }
+}
