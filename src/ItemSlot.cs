@@ -1,0 +1,6 @@
+public enum ItemSlot
+{
+    None,
+    Primary,
+    Secondary
+}
