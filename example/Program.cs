@@ -302,8 +302,8 @@ public static class Example
     /// <summary>Sets a serialized field, private ones too, as a scene file does.</summary>
     private static void Set(object target, string field, object value)
     {
-        var type = target.GetType();
-        while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) type = type.BaseType;
-        type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).SetValue(target, value);
+        FieldInfo info;
+        for (var type = target.GetType(); (info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) == null; ) type = type.BaseType;
+        info.SetValue(target, value);
     }
 }

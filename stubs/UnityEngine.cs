@@ -29,13 +29,6 @@ namespace UnityEngine
                     {
                         var value = field.GetValue(component);
                         if (value is Object o && map.TryGetValue(o, out var mapped)) field.SetValue(component, mapped);
-                        else if (value is Object[] array)
-                        {
-                            var copy = (Object[])array.Clone();
-                            for (var i = 0; i < copy.Length; i++)
-                                if (copy[i] != null && map.TryGetValue(copy[i], out var element)) copy[i] = element;
-                            field.SetValue(component, copy);
-                        }
                         else if (value is Events.UnityEventBase e) field.SetValue(component, e.Clone());
                     }
             Host.AwakeNew();
@@ -62,7 +55,6 @@ namespace UnityEngine
             Host.DestroyTree(go);
         }
 
-        /// <summary>The first component of type T on an active object of the loaded scene, or null.</summary>
         public static T FindObjectOfType<T>() where T : class
         {
             return Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
@@ -120,7 +112,6 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>The first active object of the loaded scene with that name, or null.</summary>
         public static GameObject Find(string name)
         {
             return Host.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
@@ -190,13 +181,11 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>Where saves go; the host may point it at another folder.</summary>
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "GameData");
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
     }
 
-    /// <summary>Kept in memory for the run.</summary>
     public static class PlayerPrefs
     {
         private static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
@@ -212,7 +201,7 @@ namespace UnityEngine
         private static IEnumerable<FieldInfo> Fields(object obj)
         {
             return obj.GetType().GetFields(Host.Members).Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField)))
-                && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)));
+                && (f.FieldType.IsPrimitive || f.FieldType == typeof(string)));
         }
 
         public static string ToJson(object obj)
